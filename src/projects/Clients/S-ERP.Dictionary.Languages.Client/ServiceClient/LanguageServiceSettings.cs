@@ -1,0 +1,10 @@
+using SERP.Framework.ServiceClient.Configs;
+
+namespace SERP.Dictionary.Languages.Client;
+
+public class LanguageServiceSettings : BaseServiceSettings
+{
+    public LanguageServiceSettings()
+    {
+    }
+}
