@@ -42,7 +42,7 @@ public class LanguagesServiceClient : BaseServiceClient, ILanguagesServiceClient
 
         var response = await Client.GetAsync(url);
         var content = await response.Content.ReadAsStringAsync();
-        ResponsePagination<LanguageResponseModel>? data = JsonConvert.DeserializeObject<ResponsePagination<LanguageResponseModel>>(content);
+        var data = JsonConvert.DeserializeObject<ResponsePagination<LanguageResponseModel>>(content);
 
         if (data == null || data.Data == null) return null;
         return data;
