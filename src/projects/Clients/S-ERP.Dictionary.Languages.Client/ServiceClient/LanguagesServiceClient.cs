@@ -35,7 +35,7 @@ public class LanguagesServiceClient : BaseServiceClient, ILanguagesServiceClient
     public async Task<ResponsePagination<LanguageResponseModel>> GetLanguages(Guid applicationId,
         [FromQuery] int page = 1, [FromQuery] int size = 20)
     {
-        var url = BuildUrl(applicationId, $"{baseUrl}");
+        var url = BuildUrl(applicationId, baseUrl);
         url = url + $"?page={page}&size={size}";
 
         BuildHttpClient(applicationId);
