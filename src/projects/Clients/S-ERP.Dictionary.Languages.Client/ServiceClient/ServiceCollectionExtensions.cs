@@ -11,9 +11,9 @@ public static class ServiceCollectionExtensions
     public static IServiceCollection RegisterLanguagesClientComponents(this IServiceCollection services,
         IConfiguration configuration)
     {
-        var _setting = configuration.GetSection("LanguageServiceSettings")
+        var settings = configuration.GetSection("LanguageServiceSettings")
             .Get<LanguageServiceSettings>();
-        services.AddSingleton(typeof(LanguageServiceSettings), _setting);
+        services.AddSingleton(typeof(LanguageServiceSettings), settings);
         services.AddScoped<ILanguagesServiceClient, LanguagesServiceClient>();
 
         return services;
